@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IInteractable
+{
+    void Interaction(TalkToGuy talkToGuy);
+}
