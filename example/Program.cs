@@ -1,6 +1,6 @@
 /*
- * Starts the desk room and plays it from standard input, one input a line: a KeyCode name (E, C,
- * Space, …) is pressed; anything else is typed into the open puzzle's field and submitted. After each
+ * Starts the desk room and plays it from standard input, one input a line: a key name (E, C, Space
+ * or Escape) is pressed; anything else is typed into the open puzzle's field and submitted. After each
  * line it runs a second and a half of frames and prints what the scripts show.
  */
 using System;
@@ -21,9 +21,9 @@ public static class Program
         for (string line; (line = Console.ReadLine()) != null;)
         {
             InputChecke puzzle = GameObject.Find("Checker")?.GetComponent<InputChecke>();
-            if (Enum.TryParse(line.Trim(), true, out KeyCode key))
+            if (Enum.GetNames<KeyCode>().Contains(line.Trim(), StringComparer.OrdinalIgnoreCase))
             {
-                Input.Press(key);
+                Input.Press(Enum.Parse<KeyCode>(line.Trim(), true));
             }
             else if (puzzle)
             {

@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         public float x, y, z;
 
-        public Vector3(float x, float y, float z = 0)
+        public Vector3(float x, float y, float z)
         {
             this.x = x;
             this.y = y;
@@ -54,7 +54,6 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object other) => other is Vector3 v && this == v;
         public override int GetHashCode() => HashCode.Combine(x, y, z);
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     public struct Vector2
@@ -155,7 +154,6 @@ namespace UnityEngine
         public static bool operator !=(Color x, Color y) => !(x == y);
         public override bool Equals(object other) => other is Color c && this == c;
         public override int GetHashCode() => HashCode.Combine(r, g, b, a);
-        public override string ToString() => $"RGBA({r:0.000}, {g:0.000}, {b:0.000}, {a:0.000})";
     }
 
     public struct Rect

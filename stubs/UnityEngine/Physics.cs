@@ -19,7 +19,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public float distance;
-        public Vector3 point;
         public Transform transform => collider.transform;
     }
 
@@ -41,8 +40,6 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public float drag;
-        public float mass = 1;
-        public bool useGravity = true;
         public bool freezeRotation;
         Vector3 force;
 
@@ -50,7 +47,7 @@ namespace UnityEngine
         {
             if (mode == ForceMode.Impulse)
             {
-                velocity += force / mass;
+                velocity += force;
             }
             else
             {
@@ -62,11 +59,7 @@ namespace UnityEngine
         // solid collider that it reaches from above.
         internal void Step(float dt)
         {
-            if (useGravity)
-            {
-                velocity += Physics.gravity * dt;
-            }
-            velocity += force / mass * dt;
+            velocity += (Physics.gravity + force) * dt;
             force = Vector3.zero;
             velocity *= Mathf.Clamp01(1 - drag * dt);
             Collider own = GetComponent<Collider>();
@@ -125,7 +118,7 @@ namespace UnityEngine
                 }
                 if (near <= far && (hit.collider == null || near < hit.distance))
                 {
-                    hit = new RaycastHit { collider = c, distance = near, point = origin + d * near };
+                    hit = new RaycastHit { collider = c, distance = near };
                 }
             }
             return hit.collider != null;

@@ -5,9 +5,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Return, Escape, Space, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z }
-    public enum CursorLockMode { None, Locked, Confined }
-    public enum CursorMode { Auto, ForceSoftware }
+    public enum KeyCode { None, Escape, Space, C, E }
+    public enum CursorLockMode { None, Locked }
+    public enum CursorMode { Auto }
 
     public static class Time
     {
