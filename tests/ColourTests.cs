@@ -102,13 +102,11 @@ public class ColourTests : EngineTest
     {
         ColorMix mix = Screen();
         mix.currentColor = Green;
-        mix.hasColor = true;
-        mix.mixedColor.color = mix.brown;
         mix.OnAddColor();
         Assert.Equal(Green, mix.mixedColor.color);
         mix.OnAddColor();
         Assert.Equal(new Color(0.5f, 0, 0.5f), mix.mixedColor.color);
-        mix.hasColor = false;
+        mix.mixedColor.color = mix.brown;
         mix.OnAddColor();
         Assert.Equal(Green, mix.mixedColor.color);
     }
