@@ -86,11 +86,10 @@ public static class DeskRoom
             .Set("ThisScene", "Puzzle").Set("NextScene", "Room").Set("Event", events).Set("gearNum", 1);
         checker.playerInput = field;
         checker.correctText = correct.gameObject;
-        checker.life_1 = Make("Life 1", Vector3.zero).AddComponent<Image>();
-        checker.life_2 = Make("Life 2", Vector3.zero).AddComponent<Image>();
-        checker.life_3 = Make("Life 3", Vector3.zero).AddComponent<Image>();
-        checker.life_4 = Make("Life 4", Vector3.zero).AddComponent<Image>();
-        checker.life_5 = Make("Life 5", Vector3.zero).AddComponent<Image>();
+        for (int i = 1; i <= 5; i++)
+        {
+            checker.Set("life_" + i, Make("Life " + i, Vector3.zero).AddComponent<Image>());
+        }
     }
 
     static GameObject Make(string name, Vector3 position, string tag = "Untagged")
