@@ -22,12 +22,12 @@ public class ColorPick : MonoBehaviour
 
     public void PickColor()
     {
-        // Dividing by the canvas scale factor turns screen pixels into canvas units, so they match
-        // the rect sizes used below.
+        // Dividing the mouse and the rect's position by the canvas scale factor turns screen pixels
+        // into canvas units, so they match the rect sizes used below.
         mousePos = Input.mousePosition/canvas.scaleFactor; //get the mouse position
-        Vector3 pos = Rect.position;
+        Vector3 pos = Rect.position/canvas.scaleFactor;
         float width = mousePos.x - pos.x - Rect.rect.width - 82;
-        float height = mousePos.y+pos.y - Rect.rect.height - 29;
+        float height = mousePos.y - pos.y - Rect.rect.height - 29;
         // Converts canvas units to texture pixels by the ratio of texture size to rect size, then
         // truncates the result to an integer index.
         int pixelX = (int)(width * (ColorTexture.texture.width/Rect.rect.width));

@@ -44,6 +44,7 @@ public class DialogueUI1 : MonoBehaviour
         }
 
         CloseDialougeBox();
+        next.OnTeleport();
 
     }
 
@@ -52,7 +53,6 @@ public class DialogueUI1 : MonoBehaviour
         IsOpen = false;
         dialougeBox.SetActive(false);
         textLabel.text = string.Empty;
-        next.OnTeleport();
         
         
     }

@@ -6,10 +6,12 @@ public class FloatScript : MonoBehaviour
 {
     private void OnTriggerEnter(Collider other)
     {
+        StopAllCoroutines();
         StartCoroutine(FloatUp());
     }
     private void OnTriggerExit(Collider other)
     {
+        StopAllCoroutines();
         StartCoroutine(FloatEnd());
     }
     IEnumerator FloatUp()

@@ -29,6 +29,10 @@ public class Player : MonoBehaviour
             {
                 Text.GetComponent<TMP_Text>().enabled = true;
             }
+            else
+            {
+                Text.GetComponent<TMP_Text>().enabled = false;
+            }
 
             if (Input.GetKeyDown(KeyCode.E) && interactable)
             {

@@ -50,6 +50,11 @@ public class PlayerMovement : MonoBehaviour
             MyInput();
             SpeedControl();
         }
+        else
+        {
+            horizontalInput = 0;
+            verticalInput = 0;
+        }
         //cannot move if dialouge is open
 
 

@@ -71,7 +71,7 @@ public class ColourTests : EngineTest
         ColorPick pick = Add<ColorPick>("Pick").Set("privateColor", Find("Private")).Set("displayColor", display).Set("selector", selector).Set("canvas", canvas);
         pick.Rect = rect;
         pick.ColorTexture = Sprite.Create(texture, new Rect(0, 0, 20, 10), Vector2.zero);
-        Input.mousePosition = new Vector3(864, 258, 0);
+        Input.mousePosition = new Vector3(764, 408, 0);
         pick.PickColor();
         Assert.Equal(Color(0.25f, 0.5f, 0), Find("Private").color);
         Assert.Equal(Color(0.25f, 0.5f, 0), display.color);

@@ -60,6 +60,13 @@ public class MovementTests : EngineTest
         Input.SetAxis("Vertical", 1);
         Host.Run(0.5f);
         Assert.Equal(new Vector3(0, 1, 0), body.transform.position);
+
+        Input.Release(KeyCode.Space);
+        body = Player();
+        Host.Run(0.5f);
+        body.GetComponent<TalkToGuy>().DialogueUI.ShowDialouge(ScriptableObject.CreateInstance<DialogObject>().Set("dialouge", new[] { "Wait." }));
+        Host.Run(1);
+        Assert.True(body.velocity.magnitude < 1);
     }
 
     [Fact]
@@ -116,6 +123,14 @@ public class MovementTests : EngineTest
         Assert.Equal(new Vector3(0, 2, 0), Physics.gravity);
         Host.Run(0.2f);
         Assert.Equal(new Vector3(0, -35, 0), Physics.gravity);
+
+        player.transform.position = Vector3.zero;
+        Host.Run(1);
+        player.transform.position = new Vector3(10, 0, 0);
+        Host.Run(1);
+        player.transform.position = Vector3.zero;
+        Host.Run(5);
+        Assert.Equal(new Vector3(0, 2, 0), Physics.gravity);
     }
 
     [Fact]

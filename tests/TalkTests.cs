@@ -93,9 +93,8 @@ public class TalkTests : EngineTest
             dialogue.gameObject.AddComponent<TypeWriterEffect>().Set("typeWriterSpeed", 100f);
         });
         Host.Step();
-        Assert.Equal(spot.transform.position, player.transform.position);
+        Assert.Equal(Vector3.zero, player.transform.position);
 
-        player.transform.position = Vector3.zero;
         dialogue.ShowDialouge(ScriptableObject.CreateInstance<DialogObject>().Set("dialouge", new[] { "Hold on.", "Off you go." }));
         Host.Run(1.5f);
         Input.Press(KeyCode.C);

@@ -260,6 +260,8 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
 
+        public void StopAllCoroutines() => Host.StopCoroutines(this);
+
         public void Invoke(string methodName, float time) => Host.Invoke(this, methodName, time);
 
         internal override Component Copy()

@@ -131,6 +131,8 @@ namespace UnityEngine
             return coroutine;
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner) => coroutines.RemoveAll(c => c.owner == owner);
+
         internal static void Invoke(MonoBehaviour owner, string method, float time) => invokes.Add((owner, method, Time.time + time));
 
         static void Advance(Coroutine coroutine)
