@@ -21,15 +21,8 @@ public class ColorMix : MonoBehaviour
     public Color brown;
     public bool hasColor;
     Color white;
-    float pR,sR,pG,sG,pB,sB;
     public void OnMix() //Mixes the first 2 colors together
     {
-        pR = privateColor.GetComponent<Image>().color.r;
-        sR = sharedColor.GetComponent<Image>().color.r;
-        pG = privateColor.GetComponent<Image>().color.g;
-        sG = sharedColor.GetComponent<Image>().color.g;
-        pB = privateColor.GetComponent<Image>().color.b;
-        sB = sharedColor.GetComponent<Image>().color.b;
         // Colour addition and division work per channel, alpha included, so (1,0,0,1) and
         // (0,0,1,1) average to (0.5,0,0.5,1).
         mixedColor.GetComponent<Image>().color = (privateColor.GetComponent<Image>().color + sharedColor.GetComponent<Image>().color)/2;
@@ -42,12 +35,6 @@ public class ColorMix : MonoBehaviour
             mixedColor.GetComponent<Image>().color = currentColor;
             hasColor = true;
         }else{
-            pR = privateColor.GetComponent<Image>().color.r;
-            sR = sharedColor.GetComponent<Image>().color.r;
-            pG = privateColor.GetComponent<Image>().color.g;
-            sG = sharedColor.GetComponent<Image>().color.g;
-            pB = privateColor.GetComponent<Image>().color.b;
-            sB = sharedColor.GetComponent<Image>().color.b;
             mixedColor.GetComponent<Image>().color = (privateColor.GetComponent<Image>().color + sharedColor.GetComponent<Image>().color)/2;
         }
     }

@@ -10,7 +10,6 @@ public class GridDragTop : EventTrigger
 {
     bool dragging;
     float mousePos;
-    float tempMousePos;
     float canvas;
 
     public void Start(){
@@ -19,7 +18,6 @@ public class GridDragTop : EventTrigger
     public void Update(){
         if(dragging){
             mousePos = Input.mousePosition.y/canvas;
-            tempMousePos = mousePos;
             // Positions outside the open band from -176.5 to 165.5 are ignored.
             if(mousePos - 225 > -176.5f && mousePos - 225 <165.5){
                 transform.localPosition = new Vector2(transform.localPosition.x, mousePos - 225);}
