@@ -17,7 +17,7 @@ public class AreaInteractions : MonoBehaviour
     private GameObject Gears;
     [SerializeField]
     private Animation ligh;
-    Image[] gearsA;
+    Image[] gearImages;
     [SerializeField]
     private GameObject gear1;
     [SerializeField]
@@ -35,7 +35,7 @@ public class AreaInteractions : MonoBehaviour
         if((isCollided == true) && (Input.GetKeyDown(KeyCode.C)))
         {
             text.GetComponent<TMP_Text>().enabled = false;
-            gearsA = Gears.GetComponentsInChildren<Image>();
+            gearImages = Gears.GetComponentsInChildren<Image>();
             ActivatePuzzle();
         }
     }
@@ -52,8 +52,8 @@ public class AreaInteractions : MonoBehaviour
     public void ActivatePuzzle()
     {
         text.GetComponent<TMP_Text>().enabled = false;
-        gearsA = Gears.GetComponentsInChildren<Image>();
-        foreach(Image Gear in gearsA)
+        gearImages = Gears.GetComponentsInChildren<Image>();
+        foreach(Image Gear in gearImages)
         {
             Gear.enabled = false;
         }

@@ -10,15 +10,15 @@ public class GridDragSide : EventTrigger
 {
     bool dragging;
     float mousePos;
-    float canvas;
+    float canvasScale;
     
 
     public void Start(){
-        canvas = GameObject.Find("Puzzle Canvas").GetComponent<Canvas>().scaleFactor;
+        canvasScale = GameObject.Find("Puzzle Canvas").GetComponent<Canvas>().scaleFactor;
     }
     public void Update(){
         if(dragging){
-            mousePos = Input.mousePosition.x/canvas;
+            mousePos = Input.mousePosition.x/canvasScale;
             // The mouse x in canvas units is shifted by 400 into local space and applied only
             // between -165.5 and 175.5. Outside that band the object stays where it last was.
             if(mousePos - 400 >= -165.5 && mousePos - 400 <= 175.5){

@@ -10,14 +10,14 @@ public class GridDragTop : EventTrigger
 {
     bool dragging;
     float mousePos;
-    float canvas;
+    float canvasScale;
 
     public void Start(){
-        canvas = GameObject.Find("Puzzle Canvas").GetComponent<Canvas>().scaleFactor;
+        canvasScale = GameObject.Find("Puzzle Canvas").GetComponent<Canvas>().scaleFactor;
     }
     public void Update(){
         if(dragging){
-            mousePos = Input.mousePosition.y/canvas;
+            mousePos = Input.mousePosition.y/canvasScale;
             // Positions outside the open band from -176.5 to 165.5 are ignored.
             if(mousePos - 225 > -176.5f && mousePos - 225 <165.5){
                 transform.localPosition = new Vector2(transform.localPosition.x, mousePos - 225);}
